@@ -77,12 +77,12 @@ public static class Scenes
         gameOver.gameOverSound = new AudioClip("GameOver");
         gameOver.gameOverGuiAppears = new AudioClip("GameOverGuiAppears");
 
-        GameObject firstPlatform = (GameObject)Object.Instantiate(platformPrefab, new Vector3(0, -3, 0), Quaternion.identity);
+        GameObject firstPlatform = (GameObject)Object.Instantiate(platformPrefab, new Vector3(0, 1, 0), Quaternion.identity);
         firstPlatform.name = "First Platform";
 
         GameObject player = new GameObject("Player");
         player.tag = "Player";
-        player.transform.position = new Vector3(0, -2.6f, 0);
+        player.transform.position = new Vector3(0, 1.4f, 0);
         player.AddComponent<Rigidbody>();
         player.AddComponent<BoxCollider>().size = new Vector3(0.5f, 0.5f, 1);
         player.AddComponent<Renderer>();

@@ -138,11 +138,14 @@ namespace UnityEngine
             return component;
         }
 
-        public static GameObject FindWithTag(string tag)
+        public static GameObject Find(string name) { return Find(name, null); }
+        public static GameObject FindWithTag(string tag) { return Find(null, tag); }
+
+        static GameObject Find(string name, string tag)
         {
             foreach (GameObject gameObject in Engine.objects)
             {
-                if (gameObject.tag == tag && gameObject.activeInHierarchy)
+                if ((name == null || gameObject.name == name) && (tag == null || gameObject.tag == tag) && gameObject.activeInHierarchy)
                 {
                     return gameObject;
                 }
