@@ -122,7 +122,7 @@ namespace UnityEngine
         static readonly System.Random generator = new System.Random();
 
         /// <summary>A float between min and max, both included.</summary>
-        public static float Range(float min, float max) { return min + (float)(generator.NextDouble() * (max - min)); }
+        public static float Range(float min, float max) { return min + (max - min) * generator.Next(0, (1 << 24) + 1) / (float)(1 << 24); }
 
         /// <summary>An int from min to max, max excluded.</summary>
         public static int Range(int min, int max) { return max <= min ? min : generator.Next(min, max); }
