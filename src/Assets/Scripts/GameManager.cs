@@ -342,7 +342,7 @@ public class GameManager : MonoBehaviour
                 tempSpeed = Random.Range(minSpeed, currentMaxSpeed);
             }
             
-            if (ItemManager.slowPlatforms)
+            if (ItemManager.slowPlatforms && !tempPlatform.reverseMovement)
             {
                 tempSpeed *= 0.75f;
             }
