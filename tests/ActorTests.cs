@@ -25,7 +25,7 @@ public class ActorTests : GameTest
     [InlineData(true, 11)]
     public void StompingAnAlienKillsItAndJumpsHigherWithEnemyJump(bool enemyJump, float speed)
     {
-        ItemManager.items.Find(delegate(Item i) { return i.name == "EnemyJump"; }).isEnabled = enemyJump;
+        Boost("EnemyJump", enemyJump);
         Load("Game");
         Alien alien = HitAlien(true);
 
@@ -82,7 +82,7 @@ public class ActorTests : GameTest
     [InlineData(true, 14)]
     public void ABumperFallenOnFromAboveMegaJumpsHigherWithPowerfulSpring(bool powerfulSpring, float speed)
     {
-        ItemManager.items.Find(delegate(Item i) { return i.name == "PowerfulSpring"; }).isEnabled = powerfulSpring;
+        Boost("PowerfulSpring", powerfulSpring);
         Load("Game");
         Spawn(Manager.bumperPrefab, FarX, FarY);
         Put(FarX, FarY - 0.6f, 5);
@@ -103,7 +103,7 @@ public class ActorTests : GameTest
     [InlineData(true, 2)]
     public void ACoinIsCollectedOnceAndCountsTwiceWithDoubleCoins(bool doubleCoins, int value)
     {
-        ItemManager.items.Find(delegate(Item i) { return i.name == "DoubleCoins"; }).isEnabled = doubleCoins;
+        Boost("DoubleCoins", doubleCoins);
         Load("Game");
         GameObject coin = Spawn(Manager.coinPrefab, FarX, FarY);
         Put(FarX, FarY + 0.2f, 0);
@@ -119,7 +119,7 @@ public class ActorTests : GameTest
         float[] share = new float[2];
         for (int more = 0; more < 2; more++)
         {
-            ItemManager.items.Find(delegate(Item i) { return i.name == "MoreCoins"; }).isEnabled = more == 1;
+            Boost("MoreCoins", more == 1);
             int platforms = 0, withCoins = 0;
             for (int load = 0; load < 40; load++)
             {
@@ -142,7 +142,7 @@ public class ActorTests : GameTest
     [InlineData(true, 15)]
     public void ABottleAddsOxygenAndMoreWithMoreOxygen(bool moreOxygen, float added)
     {
-        ItemManager.items.Find(delegate(Item i) { return i.name == "MoreOxygen"; }).isEnabled = moreOxygen;
+        Boost("MoreOxygen", moreOxygen);
         Load("Game");
         Timer timer = GameObject.FindWithTag("GameController").GetComponent<Timer>();
         GameObject bottle = Spawn(Manager.oxygenBottlePrefab, FarX, FarY);

@@ -43,6 +43,12 @@ public abstract class GameTest : IDisposable
         Console.SetOut(console);
     }
 
+    /// <summary>Turns a boost on or off, as buying or refunding it does.</summary>
+    protected static void Boost(string name, bool on)
+    {
+        ItemManager.items.Find(delegate(Item i) { return i.name == name; }).isEnabled = on;
+    }
+
     /// <summary>Loads a scene and runs its first frame.</summary>
     protected static void Load(string scene)
     {

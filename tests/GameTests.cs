@@ -76,8 +76,8 @@ public class GameTests : GameTest
         float[] fastest = new float[4];
         for (int slow = 0; slow < 2; slow++)
         {
-            ItemManager.items.Single(delegate(Item i) { return i.name == "SlowPlatforms"; }).isEnabled = slow == 1;
-            ItemManager.items.Single(delegate(Item i) { return i.name == "SlowEnemies"; }).isEnabled = slow == 1;
+            Boost("SlowPlatforms", slow == 1);
+            Boost("SlowEnemies", slow == 1);
             Load("Game");
             Climb(20);
             fastest[slow * 2] = Platforms().Max(delegate(LinearMovement p) { return p.speed; });
