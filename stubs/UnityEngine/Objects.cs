@@ -298,7 +298,7 @@ namespace UnityEngine
     {
         readonly IEnumerator routine;
         internal bool done;
-        int lastFrame;
+        int lastFrame = -1;
         float resumeTime;
         Coroutine waitingFor;
 
@@ -306,7 +306,7 @@ namespace UnityEngine
 
         internal void Step()
         {
-            if (done || lastFrame == Engine.frameCount && Engine.frameCount > 0 || Time.time < resumeTime || waitingFor != null && !waitingFor.done)
+            if (done || lastFrame == Engine.frameCount || Time.time < resumeTime || waitingFor != null && !waitingFor.done)
             {
                 return;
             }
