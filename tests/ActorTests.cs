@@ -170,11 +170,14 @@ public class ActorTests : GameTest
         Assert.Single(Object.FindObjectsOfType<GameOver>());
     }
 
-    [Fact]
-    public void AMovingPlatformGoesToItsTargetAndBack()
+    [Theory]
+    [InlineData(0)]
+    [InlineData(1)]
+    public void AMovingPlatformGoesToItsTargetAndBackAgainAtItsDepth(float depth)
     {
         Load("Game");
         LinearMovement platform = Spawn(Manager.platformPrefab, FarX, 0).GetComponent<LinearMovement>();
+        platform.cachedTransform.position = new Vector3(FarX, 0, depth);
         platform.targetPoint = new Vector2(FarX + 2, 0);
         platform.speed = 1;
 
@@ -182,5 +185,8 @@ public class ActorTests : GameTest
         Assert.InRange(platform.cachedTransform.position.x, FarX + 1.9f, FarX + 2);
         Engine.Run(2);
         Assert.InRange(platform.cachedTransform.position.x, FarX, FarX + 0.1f);
+        Engine.Run(2);
+        Assert.InRange(platform.cachedTransform.position.x, FarX + 1.9f, FarX + 2);
+        Assert.Equal(depth, platform.cachedTransform.position.z);
     }
 }

@@ -76,10 +76,11 @@ public class LinearMovement : MonoBehaviour
     /// <returns></returns>
     IEnumerator Move(Vector3 p)
     {
+        p.z = cachedTransform.position.z;
         Vector3 nextPosition = cachedTransform.position;
         while(cachedTransform.position != p)
         {
-            cachedTransform.position = Vector2.MoveTowards(cachedTransform.position, p, speed * Time.deltaTime);
+            cachedTransform.position = Vector3.MoveTowards(cachedTransform.position, p, speed * Time.deltaTime);
             yield return null;
         }
 
