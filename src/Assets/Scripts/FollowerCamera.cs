@@ -1,6 +1,5 @@
 using MivaTia.GuiTools;
 using UnityEngine;
-using Object = System.Object;
 
 /// <summary>
 /// Class that manages the camera movement.

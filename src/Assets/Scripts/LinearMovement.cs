@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Object = System.Object;
 
 /// <summary>
 /// Manages the linear movement of a platform or enemy:
