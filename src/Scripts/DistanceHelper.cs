@@ -30,8 +30,7 @@ public static partial class DistanceHelper
 
         // Check p1.
         {
-            float test = 0;
-            test = FindShortestDistanceToSegment (p1, p3, p4, out cp);
+            float test = FindShortestDistanceToSegment (p1, p3, p4, out cp);
             if (test < dist)
             {
                 dist = test;
@@ -42,8 +41,7 @@ public static partial class DistanceHelper
 
         // Check p2.
         {
-            float test = 0;
-            test = FindShortestDistanceToSegment (p2, p3, p4, out cp);
+            float test = FindShortestDistanceToSegment (p2, p3, p4, out cp);
             if (test < dist)
             {
                 dist = test;
@@ -54,8 +52,7 @@ public static partial class DistanceHelper
 
         // Check p3.
         {
-            float test = 0;
-            test = FindShortestDistanceToSegment (p3, p1, p2, out cp);
+            float test = FindShortestDistanceToSegment (p3, p1, p2, out cp);
             if (test < dist)
             {
                 dist = test;
@@ -66,8 +63,7 @@ public static partial class DistanceHelper
 
         // Check p4.
         {
-            float test = 0;
-            test = FindShortestDistanceToSegment (p4, p1, p2, out cp);
+            float test = FindShortestDistanceToSegment (p4, p1, p2, out cp);
             if (test < dist)
             {
                 dist = test;
