@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Linq;
 using MivaTia.GuiTools;
 
 public class CommonGui : GuiBase
@@ -282,8 +283,8 @@ public class CommonGui : GuiBase
             {
                 // Can select item
                 if (CoinManager.coins >= ItemManager.items [i].price 
-                    && System.Linq.Enumerable.Any<Texture2D> (selectedBoosts, (b) => b == emptyBoostTexture)
-                    && !System.Linq.Enumerable.Any<Texture2D> (selectedBoosts, (b) => b == boostsIcons [i]))
+                    && selectedBoosts.Any ((b) => b == emptyBoostTexture)
+                    && !selectedBoosts.Any ((b) => b == boostsIcons [i]))
                 {
                     CoinManager.coins -= ItemManager.items [i].price;
                     ItemManager.items [i].isEnabled = true;
