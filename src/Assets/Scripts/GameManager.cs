@@ -392,7 +392,7 @@ public class GameManager : MonoBehaviour
             {
                 tempEnemy.speed *= 0.75f;
             }
-            tempEnemy.reverseMovement = Random.Range(0, 2) == 1 ? true : false;
+            tempEnemy.reverseMovement = Random.Range(0, 2) == 1;
             lastEnemy = tempEnemy.cachedTransform;
         }
     }
