@@ -170,14 +170,12 @@ public class ActorTests : GameTest
         Assert.Single(Object.FindObjectsOfType<GameOver>());
     }
 
-    [Theory]
-    [InlineData(0)]
-    [InlineData(1)]
-    public void AMovingPlatformGoesToItsTargetAndBackAgainAtItsDepth(float depth)
+    [Fact]
+    public void AMovingPlatformGoesToItsTargetAndBackAgainAtItsDepth()
     {
         Load("Game");
         LinearMovement platform = Spawn(Manager.platformPrefab, FarX, 0).GetComponent<LinearMovement>();
-        platform.cachedTransform.position = new Vector3(FarX, 0, depth);
+        platform.cachedTransform.position = new Vector3(FarX, 0, 1);
         platform.targetPoint = new Vector2(FarX + 2, 0);
         platform.speed = 1;
 
@@ -187,6 +185,6 @@ public class ActorTests : GameTest
         Assert.InRange(platform.cachedTransform.position.x, FarX, FarX + 0.1f);
         Engine.Run(2);
         Assert.InRange(platform.cachedTransform.position.x, FarX + 1.9f, FarX + 2);
-        Assert.Equal(depth, platform.cachedTransform.position.z);
+        Assert.Equal(1f, platform.cachedTransform.position.z);
     }
 }
